@@ -58,6 +58,8 @@ public class MenuTests : Play {
 		Assert.True(Shown("QuitConfirm"));
 		Run("key Escape");
 		Assert.False(Shown("QuitConfirm"));
+		Run("key Escape");
+		Assert.True(Shown("QuitConfirm"));
 		Assert.False(Engine.quit);
 		Run("click Menus QuitGame");
 		Assert.True(Engine.quit);

@@ -35,16 +35,18 @@ public class ParkingTests : Play {
 		Load("Level1.1");
 		Run("set game ObjectiveManager.obiectiveIntermediare 0", "set Car Rigidbody.velocity 0.2,0,0", "move Car 0 0 40", "wait 0.1");
 		Assert.False(Shown("Win"));
-		Run("set Car Rigidbody.velocity 0,0,0", "move Car 1.5 0 40", "wait 0.1");
+		Run("set Car Rigidbody.velocity 0,0,0", "move CarSensor 0 0 0", "wait 0.1");
 		Assert.False(Shown("Win"));
-		Run("move Car 0 0 40", "wait 0.1");
+		Run("move CarSensor -1 0 42", "wait 0.1");
 		Assert.True(Shown("Win"));
 	}
 
 	[Fact]
 	public void ParkInTheGarageOfTheLastLevelGoesToTheMainMenu () {
 		Load("Level1.4");
-		Run("move Car 0 0 60", "wait 0.1");
+		Run("move Car 0 0 60", "move CarSensor 0 0 0", "wait 0.1");
+		Assert.False(Shown("Win"));
+		Run("move CarSensor -1 0 62", "wait 0.1");
 		AssertWon();
 		Run("wait 3.1");
 		Assert.Equal("MainMenu", Application.loadedLevelName);

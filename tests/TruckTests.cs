@@ -79,7 +79,7 @@ public class TruckTests : Play {
 		Assert.True(gameScript.trailerParked);
 		Run("set Trailer Rigidbody.velocity 0,0,0.2", "wait 0.04");
 		Assert.False(gameScript.trailerParked);
-		Run("set Trailer Rigidbody.velocity 0,0,0", "move Trailer 10 0 -10", "wait 0.04");
+		Run("set Trailer Rigidbody.velocity 0,0,0", "move TrailerSensor 0 0 0", "wait 0.04");
 		Assert.False(gameScript.trailerParked);
 	}
 
