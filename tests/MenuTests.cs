@@ -4,6 +4,15 @@ using Xunit;
 
 public class MenuTests : Play {
 
+	// The panel starts hidden; once shown it is shown again each frame.
+	static void AssertLoadingScreenShownAndKept (string menu) {
+		Assert.False(Shown("LoadingScreen"));
+		Run("click " + menu + " ShowLoadingScreen");
+		Commands.Find("LoadingScreen").SetActive(false);
+		Run("wait 0.02");
+		Assert.True(Shown("LoadingScreen"));
+	}
+
 	[Fact]
 	public void SplashAndFade () {
 		Load("SplashScreen");
@@ -33,11 +42,7 @@ public class MenuTests : Play {
 	[Fact]
 	public void PlayWithLoadingScreen () {
 		Load("MainMenu");
-		Assert.False(Shown("LoadingScreen"));
-		Run("click Menus ShowLoadingScreen");
-		Commands.Find("LoadingScreen").SetActive(false);
-		Run("wait 0.02");
-		Assert.True(Shown("LoadingScreen"));
+		AssertLoadingScreenShownAndKept("Menus");
 		Run("click Menus LoadLevel Level1.1");
 		Assert.Equal("Level1.1", Application.loadedLevelName);
 	}
@@ -68,11 +73,7 @@ public class MenuTests : Play {
 	[Fact]
 	public void LevelSelect () {
 		Load("LevelSelect");
-		Assert.False(Shown("LoadingScreen"));
-		Run("click Levels ShowLoadingScreen");
-		Commands.Find("LoadingScreen").SetActive(false);
-		Run("wait 0.02");
-		Assert.True(Shown("LoadingScreen"));
+		AssertLoadingScreenShownAndKept("Levels");
 		Run("key Escape");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Load("LevelSelect");
