@@ -70,7 +70,7 @@ namespace UnityEngine {
 		static IEnumerable<MonoBehaviour> Live (bool started) {
 			foreach (GameObject o in Objects.ToArray()) {
 				foreach (Component c in o.components.ToArray()) {
-					if (c is MonoBehaviour b && b.enabled && !b.destroyed && o.activeInHierarchy && b.started == started) yield return b;
+					if (c is MonoBehaviour b && b.enabled && o.activeInHierarchy && b.started == started) yield return b;
 				}
 			}
 		}
@@ -112,8 +112,9 @@ namespace UnityEngine {
 		// Calls a Unity message by name; an IEnumerator result runs as a coroutine. An exception is
 		// printed and the frame goes on, as in Unity.
 		static void Send (Component c, string message, params object[] args) {
+			if (!(c is MonoBehaviour b)) return;
 			MethodInfo method = c.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.GetTypeArray(args), null);
-			if (method == null || !(c is MonoBehaviour b)) return;
+			if (method == null) return;
 			try {
 				if (method.Invoke(c, args) is IEnumerator routine) StartCoroutine(b, routine);
 			} catch (TargetInvocationException e) {
