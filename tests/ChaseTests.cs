@@ -28,8 +28,7 @@ public class ChaseTests : Play {
 		Assert.False(Get<RCCCarControllerV2>("Car").engineRunning);
 		Assert.True(Get<ParticleSystem>("PoliceFireMobile").enableEmission);
 		Assert.True(Shown("Fail"));
-		Run("wait 3.1");
-		Assert.Equal(1, PlayerPrefs.GetInt("RestartLevelNumber"));
+		AssertRestartsAfterTimerDelay();
 	}
 
 	[Fact]

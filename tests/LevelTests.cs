@@ -36,10 +36,7 @@ public class LevelTests : Play {
 		Assert.False(Get<RCCCarControllerV2>("Car").engineRunning);
 		Assert.True(Shown("Fail"));
 		Assert.False(Shown("GUI") || Shown("RCCui") || Shown("MiniMap2D"));
-		Run("wait 2.9");
-		Assert.Equal(0, PlayerPrefs.GetInt("RestartLevelNumber"));
-		Run("wait 0.2");
-		Assert.Equal(1, PlayerPrefs.GetInt("RestartLevelNumber"));
+		AssertRestartsAfterTimerDelay();
 		Assert.False(Shown("Fail"));
 	}
 
@@ -142,9 +139,7 @@ public class LevelTests : Play {
 	[Fact]
 	public void CargoLost () {
 		Load("Level1.1");
-		Run("wait 0.1", "click game CargoLost", "wait 2.9");
-		Assert.Equal(0, PlayerPrefs.GetInt("RestartLevelNumber"));
-		Run("wait 0.2");
-		Assert.Equal(1, PlayerPrefs.GetInt("RestartLevelNumber"));
+		Run("wait 0.1", "click game CargoLost");
+		AssertRestartsAfterTimerDelay();
 	}
 }

@@ -30,6 +30,14 @@ public abstract class Play {
 		foreach (string command in commands) Commands.Run(command);
 	}
 
+	// The level reloads timerDelay (3 s) after a fail, and not before; the reload counts a restart.
+	protected static void AssertRestartsAfterTimerDelay () {
+		Run("wait 2.9");
+		Assert.Equal(0, PlayerPrefs.GetInt("RestartLevelNumber"));
+		Run("wait 0.2");
+		Assert.Equal(1, PlayerPrefs.GetInt("RestartLevelNumber"));
+	}
+
 	protected static bool Shown (string name) => Commands.Find(name).activeInHierarchy;
 
 	protected static T Get<T> (string name) => Commands.Find(name).GetComponent<T>();

@@ -67,8 +67,7 @@ public class TruckTests : Play {
 		Load("Level1.4");
 		Run("wait 0.02", "hit Trailer Cone", "wait 0.04");
 		Assert.True(Shown("Fail"));
-		Run("wait 3");
-		Assert.Equal(1, PlayerPrefs.GetInt("RestartLevelNumber"));
+		AssertRestartsAfterTimerDelay();
 	}
 
 	[Fact]
