@@ -116,6 +116,9 @@ public class game : MonoBehaviour {
 		carScript = GameObject.FindGameObjectWithTag("car").GetComponent<Car>();
 		carControllerV2Script = GameObject.FindGameObjectWithTag("car").GetComponent<RCCCarControllerV2>();
 
+		trailerObject = GameObject.FindGameObjectWithTag("trailer");
+		isTrailer = trailerObject != null;
+
 		pauseScreen.SetActive(false);
 		failScreen.SetActive(false);
 		winScreen.SetActive(false);

@@ -42,11 +42,13 @@ public class ParkingTests : Play {
 	}
 
 	[Fact]
-	public void ParkInTheGarageOfTheLastLevelGoesToTheMainMenu () {
+	public void ParkCarAndTrailerInTheLastLevelGoesToTheMainMenu () {
 		Load("Level1.4");
 		Run("move Car 0 0 60", "move CarSensor 0 0 0", "wait 0.1");
 		Assert.False(Shown("Win"));
 		Run("move CarSensor -1 0 62", "wait 0.1");
+		Assert.False(Shown("Win"));
+		Run("move Trailer 10 0 -8", "wait 0.1");
 		AssertWon();
 		Run("wait 3.1");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
