@@ -226,7 +226,7 @@ public class game : MonoBehaviour {
 		}
 
 		//User Interface
-		if( crashed == true || outOfTime == true) {			
+		if( crashed == true || outOfTime == true || cargoLost == true) {			
 			
 			StartCoroutine(CrashedMenu());
 		}
