@@ -16,13 +16,13 @@ public class ArrowTarget : MonoBehaviour {
 		// scene load, even though Start activates it again.
 		masinaInfractor = GameObject.FindGameObjectWithTag("EnemyCar");
 
-		masinaInfractorTransform = GameObject.FindGameObjectWithTag("EnemyCar").GetComponent(typeof(Transform)) as Transform;
+		masinaInfractorTransform = GameObject.FindGameObjectWithTag("EnemyCar").GetComponent<Transform>();
 
 		arrowObject = GameObject.Find("ArrowGameObject");
 
-		arrowObjectTransform = GameObject.Find("ArrowGameObject").GetComponent(typeof(Transform)) as Transform;
+		arrowObjectTransform = GameObject.Find("ArrowGameObject").GetComponent<Transform>();
 
-		gameScript = GameObject.FindGameObjectWithTag("game").GetComponent(typeof(game)) as game;
+		gameScript = GameObject.FindGameObjectWithTag("game").GetComponent<game>();
 	}
 	
 	public virtual void  Start (){

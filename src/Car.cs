@@ -16,8 +16,8 @@ public class Car : MonoBehaviour {
 	//-----------------------------------------------
 
 	public virtual void  Awake (){
-		gameScript = GameObject.FindGameObjectWithTag("game").GetComponent(typeof(game)) as game;
-		carControllerV2Script = GameObject.FindGameObjectWithTag("car").GetComponent(typeof(RCCCarControllerV2)) as RCCCarControllerV2;
+		gameScript = GameObject.FindGameObjectWithTag("game").GetComponent<game>();
+		carControllerV2Script = GameObject.FindGameObjectWithTag("car").GetComponent<RCCCarControllerV2>();
 	}
 
 	public virtual void  Start (){

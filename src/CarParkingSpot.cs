@@ -9,7 +9,7 @@ public class CarParkingSpot : MonoBehaviour {
 	//-----------------------------------------------
 
 	public virtual void  Start (){
-		gameScript = GameObject.FindGameObjectWithTag("game").GetComponent(typeof(game)) as game;
+		gameScript = GameObject.FindGameObjectWithTag("game").GetComponent<game>();
 	}
 
 	public virtual void  Update (){

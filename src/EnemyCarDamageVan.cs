@@ -31,15 +31,15 @@ public class EnemyCarDamageVan : MonoBehaviour {
     // -------------------------------------
 
     public virtual void  Awake (){
-        gameScript = GameObject.FindGameObjectWithTag("game").GetComponent(typeof(game)) as game;
+        gameScript = GameObject.FindGameObjectWithTag("game").GetComponent<game>();
         hpBar = GameObject.Find("HPBar");
-        playerCarControllerV2Script = GameObject.FindGameObjectWithTag("car").GetComponent(typeof(RCCCarControllerV2)) as RCCCarControllerV2;
-        enemyCarAIScript = GameObject.FindGameObjectWithTag("EnemyCar").GetComponent(typeof(RCCAICarController)) as RCCAICarController;
-        enemyCarControllerV2Script = GameObject.FindGameObjectWithTag("EnemyCar").GetComponent(typeof(RCCCarControllerV2)) as RCCCarControllerV2;
+        playerCarControllerV2Script = GameObject.FindGameObjectWithTag("car").GetComponent<RCCCarControllerV2>();
+        enemyCarAIScript = GameObject.FindGameObjectWithTag("EnemyCar").GetComponent<RCCAICarController>();
+        enemyCarControllerV2Script = GameObject.FindGameObjectWithTag("EnemyCar").GetComponent<RCCCarControllerV2>();
 
         // DAMAGE PARTICLE SYSTEMS
-        damageSmoke = GameObject.Find("Smoke").GetComponent(typeof(ParticleSystem)) as ParticleSystem;
-        damageFire = GameObject.Find("FireMobile").GetComponent(typeof(ParticleSystem)) as ParticleSystem;
+        damageSmoke = GameObject.Find("Smoke").GetComponent<ParticleSystem>();
+        damageFire = GameObject.Find("FireMobile").GetComponent<ParticleSystem>();
         damageSmoke.enableEmission = false;
         // Smoke and fire start off. Update enables them at 30 health and at death.
         damageFire.enableEmission = false;

@@ -8,7 +8,7 @@ public class Garage : MonoBehaviour {
 	game gameScript;
 	
 	public virtual void  Start (){
-		gameScript = GameObject.FindGameObjectWithTag("game").GetComponent(typeof(game)) as game;
+		gameScript = GameObject.FindGameObjectWithTag("game").GetComponent<game>();
 
 		// Car checking takes priority, so the trailer check is disabled when both are set.
 		if(parkCar){

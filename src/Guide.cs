@@ -11,7 +11,7 @@ public class Guide : MonoBehaviour {
 	game gameScript;
 
 	public virtual void  Start (){
-		gameScript = GameObject.FindGameObjectWithTag("game").GetComponent(typeof(game)) as game;
+		gameScript = GameObject.FindGameObjectWithTag("game").GetComponent<game>();
 	}
 
 	public virtual void  Update (){

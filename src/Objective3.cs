@@ -8,7 +8,7 @@ public class Objective3 : MonoBehaviour {
 
 	public virtual void  Awake (){
 		// Found by the name "game", not by tag like the other scripts.
-		objManager = (ObjectiveManager)GameObject.Find("game").GetComponent(typeof(ObjectiveManager));
+		objManager = GameObject.Find("game").GetComponent<ObjectiveManager>();
 	}
 
 	public virtual void  Update (){

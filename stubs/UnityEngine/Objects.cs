@@ -48,9 +48,7 @@ namespace UnityEngine {
 			return component;
 		}
 
-		public T GetComponent<T> () => GetComponent(typeof(T)) is T found ? found : default;
-
-		public Component GetComponent (Type type) => components.Find(type.IsInstanceOfType);
+		public T GetComponent<T> () => components.Find(c => c is T) is T found ? found : default;
 
 		public static GameObject Find (string name) => Engine.Objects.Find(o => o.activeInHierarchy && o.name == name);
 
@@ -67,8 +65,6 @@ namespace UnityEngine {
 		public Transform transform => gameObject.transform;
 
 		public T GetComponent<T> () => gameObject.GetComponent<T>();
-
-		public Component GetComponent (Type type) => gameObject.GetComponent(type);
 	}
 
 	public class Behaviour : Component {
