@@ -18,33 +18,23 @@ public class parkingspot : MonoBehaviour {
 	
 	public void Update () {
 		
-		int sensorCount;
-		sensorCount = default(int);
+		int sensorCount = 0;
 
 		Bounds spotBounds;
-		spotBounds = default(Bounds);
 
 		float trailerSpeed;
-		trailerSpeed = default(float);
 
-		GameObject gameObject;
-		gameObject = GameObject.FindGameObjectWithTag("trailer");
+		GameObject trailerObject = GameObject.FindGameObjectWithTag("trailer");
 		
 		GameObject[] sensors;
-		if( gameObject ) {
+		if( trailerObject ) {
 			
-			spotBounds = this.gameObject.GetComponent<Collider>().bounds;
+			spotBounds = gameObject.GetComponent<Collider>().bounds;
 			sensors = GameObject.FindGameObjectsWithTag("sensor");
 			
-			int i = 0;
-			GameObject[] sensorArray;
-			int sensorTotal;
-			
-			for( sensorArray = sensors, sensorTotal = sensorArray.Length; i < sensorTotal; i++ ) {
+			foreach( GameObject sensor in sensors ) {
 				
-				GameObject gameObject2 = sensorArray[i];
-				
-				if( spotBounds.Contains(gameObject2.transform.position) ) {
+				if( spotBounds.Contains(sensor.transform.position) ) {
 					sensorCount++;
 				}
 			}
@@ -53,7 +43,7 @@ public class parkingspot : MonoBehaviour {
 			// move under 0.5 km/h, the velocity in m/s times 3.6.
 			if( sensorCount >= 5 ) {
 				
-				trailerSpeed = gameObject.GetComponent<Rigidbody>().velocity.magnitude * 3.6f;
+				trailerSpeed = trailerObject.GetComponent<Rigidbody>().velocity.magnitude * 3.6f;
 				
 				if( trailerSpeed < 0.5f ) {
 					
