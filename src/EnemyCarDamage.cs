@@ -92,8 +92,7 @@ public class EnemyCarDamage : MonoBehaviour {
     /// </summary>
     public virtual IEnumerator OnCollisionEnter(Collision col)
     { 
-        string colTag = null;
-        colTag = col.gameObject.tag;
+        string colTag = col.gameObject.tag;
 
         // Only player hits above speed 15 do damage. Further player hits are ignored for one
         // second.

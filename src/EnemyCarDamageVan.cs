@@ -86,8 +86,7 @@ public class EnemyCarDamageVan : MonoBehaviour {
     /// </summary>
     public virtual IEnumerator OnCollisionEnter(Collision col)
     { 
-        string colTag = null;
-        colTag = col.gameObject.tag;
+        string colTag = col.gameObject.tag;
 
         // Only hits faster than 15 count. hasCollided ignores further hits for one second after
         // the yield.

@@ -89,9 +89,7 @@ public class PlayerCarDamage : MonoBehaviour {
 	/// </summary>
 	public IEnumerator OnCollisionEnter(Collision col) {
 
-		string colTag = null;
-		
-		colTag = col.gameObject.tag;
+		string colTag = col.gameObject.tag;
 
 		// Hits at speed 9 or below cost nothing.
 		if ((((!hasCollided) && (colTag == "obstacles")) && (!(playerCarControllerV2Script.speed <= 9f)))) {

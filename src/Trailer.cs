@@ -16,9 +16,7 @@ public class Trailer : MonoBehaviour {
 	/// </summary>
 	public void OnCollisionEnter (Collision col) {
 
-		string colTag = null;
-
-		colTag = col.gameObject.tag;
+		string colTag = col.gameObject.tag;
 
 		if( colTag == "cone" || colTag == "baricade" || colTag == "fence" || colTag == "pole" || colTag == "garadge" || colTag == "block" || colTag == "pipe"){
 		

@@ -15,9 +15,7 @@ public class Wheel : MonoBehaviour {
 	public void Update () {
 
 		RaycastHit hit;
-			hit = default(RaycastHit);
 		Vector3 wheelPosition;
-			wheelPosition = default(Vector3);
 
 		// Cast down the suspension length; on a hit the wheel sits one radius above the ground,
 		// otherwise it hangs at full suspension extension.
