@@ -164,7 +164,7 @@ public class CarControl : MonoBehaviour {
 		if (EngineRPM <= MinEngineRPM) {
 			AppropriateGear = CurrentGear;
 			// Searches from the top gear down for the first one above the minimum RPM.
-			for (int j = GearRatio.Length - 1; j >= 0; j += -1) {
+			for (int j = GearRatio.Length - 1; j >= 0; j--) {
 				if (FrontLeftWheel.rpm * GearRatio[j] > MinEngineRPM) {
 					AppropriateGear = j;
 					break;

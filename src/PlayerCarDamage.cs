@@ -66,7 +66,7 @@ public class PlayerCarDamage : MonoBehaviour {
 		}
 
 		// isEnemyCarDead latches the crash so Crashed is reported to the game only once.
-		if (cur_Health <= 00 && isEnemyCarDead == false) {
+		if (cur_Health <= 0 && isEnemyCarDead == false) {
 			playerCarControllerV2Script.engineRunning = false;
 			playerCarControllerV2Script.canControl = false;
 			Debug.Log("----------------------------- gameScript.NextLevel()");
@@ -92,7 +92,7 @@ public class PlayerCarDamage : MonoBehaviour {
 		string colTag = col.gameObject.tag;
 
 		// Hits at speed 9 or below cost nothing.
-		if ((((!hasCollided) && (colTag == "obstacles")) && (!(playerCarControllerV2Script.speed <= 9f)))) {
+		if (!hasCollided && colTag == "obstacles" && playerCarControllerV2Script.speed > 9f) {
 			
 			CollisionHit();
 
