@@ -179,7 +179,7 @@ public class game : MonoBehaviour {
 		
 			if( timeLeft > 0 ) {
 			
-				timeLeft -= 1 * Time.deltaTime;
+				timeLeft -= Time.deltaTime;
 			
 			} else {
 			
@@ -198,7 +198,7 @@ public class game : MonoBehaviour {
 			// loads the next level.
 			if( timer < timerDelay ) {
 			
-				timer += 1 * Time.deltaTime;
+				timer += Time.deltaTime;
 			
 			} else {
 				
@@ -362,15 +362,9 @@ public class game : MonoBehaviour {
 
 	public void LoadNewLevel () {
 		
-		int loadedLevelID;
-		loadedLevelID = 0;
-		
-		int levelCount;
-		levelCount = 0;
-		
 		// The last build index wraps to index 1, so index 0 is never reached from here.
-		levelCount = Application.levelCount;
-		loadedLevelID = Application.loadedLevel;
+		int levelCount = Application.levelCount;
+		int loadedLevelID = Application.loadedLevel;
 		
 		
 		levelCount = levelCount - 1;
@@ -411,11 +405,7 @@ public class game : MonoBehaviour {
 		
 		GUI.skin = skin;
 
-		string timeString;
-				
-		timeString = FormatTime();
-
-		timerText.text = string.Empty + (timeString);
+		timerText.text = FormatTime();
 
 	}
 
@@ -424,11 +414,7 @@ public class game : MonoBehaviour {
 	/// </summary>
 	public string FormatTime () {
 		
-		int min;
-		min = this.min;
-		
 		string text;
-		text = null;
 		
 		if( min < 10 ) {
 			
@@ -438,9 +424,6 @@ public class game : MonoBehaviour {
 			
 			text = min + ":";
 		}
-		
-		int sec;
-		sec = this.sec;
 		
 		if( sec < 10 ) {
 			
