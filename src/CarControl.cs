@@ -106,10 +106,9 @@ public class CarControl : MonoBehaviour {
 
 	public virtual void Update() {
 		if (mphDisplay != null) {
-			// This local shadows the field and holds mph, for example 10 m/s × 2.237 shows "22
-			// MPH".
-			float carSpeed = myRigidbody.velocity.magnitude * 2.237f;
-			mphDisplay.text = carSpeed.ToString("F0") + " MPH";
+			// For example, 10 m/s × 2.237 shows "22 MPH".
+			float mph = myRigidbody.velocity.magnitude * 2.237f;
+			mphDisplay.text = mph.ToString("F0") + " MPH";
 		}
 		UpdateControlInput();
 		UpdateWheelSound();
